@@ -1,0 +1,32 @@
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
+
+namespace Sysato.AspNetCore.MP.ClientValidation.Adapters;
+
+/// <summary>
+/// Class to build rules from DataAnnotation MaxLengthAttribute
+/// </summary>
+public class MaxLengthMPValidationRuleAdapter : MPValidationRuleAdapter
+{
+    const string RuleName = "maxlength";
+
+    /// <summary>
+    /// Gets the validation rules for maxlength attribute
+    /// </summary>
+    public override void Adapt(ValidationPropertyRules propertyRules)
+    {
+        var attributes = propertyRules.PropertyInfo.GetCustomAttribute<MaxLengthAttribute>();
+
+        if (attributes == null)
+        {
+            return;
+        }
+
+        // Set rules
+        propertyRules.Rules[RuleName] = attributes.Length;
+
+        // A message is always produced, even without a custom ErrorMessage, so the default
+        // annotation text is sent.
+        propertyRules.Messages[RuleName] = attributes.FormatErrorMessage(propertyRules.DisplayName);
+    }
+}
