@@ -10,7 +10,6 @@ using Sysato.JsonReaders;
 using Sysato.AspNetCore.MP.JsonReaders;
 using Sysato.AspNetCore.Thematization;
 using Moonlit.Formatting;
-using Moonlit.Logging;
 
 namespace Sysato.AspNetCore.MP
 {

@@ -7,7 +7,6 @@
  */
 using System;
 using System.Linq;
-using Sysato.AspNetCore.Cached;
 using Sysato.AspNetCore.FeatureProviders.DynamicControllerGeneration;
 using Sysato.AspNetCore.MP;
 using Sysato.AspNetCore.MP.ClientValidation;
@@ -45,6 +44,7 @@ namespace Sysato.AspNetCore.MP
             builder.Services.AddSingleton(theme);
             builder.Services.AddScoped<IRemoteAccessor, AspNetCoreRemoteAccessor>();
             builder.Services.AddSingleton<SysatoContractResolver>();
+            builder.Services.AddHttpContextAccessor();
 
             builder.Services.AddSingleton<MPValidationBuilder>();
 
@@ -54,7 +54,7 @@ namespace Sysato.AspNetCore.MP
             configure?.Invoke(joinBuilder);
 
             //customize ModelValidation Response, change ModelValidation Mechanism
-            builder.Services.Configure<ApiBehaviorOptions>(api =>
+            builder.Services.PostConfigure<ApiBehaviorOptions>(api =>
             {
                 // This applies to controllers with ApiController behaviour, where MVC calls the
                 // factory instead of the action when binding or validation fails.

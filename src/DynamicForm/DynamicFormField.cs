@@ -14,6 +14,9 @@ namespace Sysato.AspNetCore.MP.DynamicForm
         public object Params { get; set; }
         public string Tips { get; set; }
         public bool Disabled { get; set; }
+        public string Conditional { get; set; }
+        public string Group { get; set; }
+        public bool IsRequired { get; set; }
 
         public void SetControl(ControlAttribute attr)
         {
