@@ -1,6 +1,7 @@
 /*
  * Reads a date member: null or blank strings give null, other strings go through DateTime.Parse
- * with the current culture, and values that are not strings pass through.
+ * with the current culture, and values that are not strings pass through; a date-time is cut to
+ * its date.
  */
 using System;
 using Sysato.JsonReaders;
@@ -23,11 +24,10 @@ namespace Sysato.AspNetCore.MP
                     return null;
                 }
 
-                // Any time of day in the string is kept; the value is not cut to midnight.
-                return DateTime.Parse(str);
+                return DateTime.Parse(str).Date;
             }
 
-            return value;
+            return value is DateTime date ? date.Date : value;
         }
     }
 }

@@ -20,9 +20,10 @@ public class FormController : ControllerBase
     [Route("form")]
     public virtual object GetFormMetadata(GetFormInput input)
     {
-        // An unknown FormType fails as a validation error. A type without
-        // FormMetadataBuilderAttribute makes builderAttr null, which throws on the next line.
-        var builderAttr = (TypeAlias.GetType(input.FormType) ?? throw new MoonlitValidationException("类型不存在")).GetCustomAttribute<FormMetadataBuilderAttribute>();
+        // An unknown FormType, or a type without FormMetadataBuilderAttribute, fails as a
+        // validation error.
+        var builderAttr = (TypeAlias.GetType(input.FormType) ?? throw new MoonlitValidationException("类型不存在")).GetCustomAttribute<FormMetadataBuilderAttribute>()
+            ?? throw new MoonlitValidationException("类型" + input.FormType + "没有 FormMetadataBuilderAttribute");
         // Uses a registered builder when one exists. Otherwise the builder is created with its
         // constructor dependencies taken from the container.
         var builderInstance = ActivatorUtilities.GetServiceOrCreateInstance(_serviceProvider, builderAttr.BuilderType) as IFormMetadataBuilder;

@@ -13,6 +13,9 @@ public class ClientValidationTests(HostFixture host)
         [Required(ErrorMessage = "{0} is needed"), Display(Name = "Shown")] public string Named { get; set; }
         [Range(1, 5)] public int Ranged { get; set; }
         [MinLength(2), MaxLength(4)] public string Sized { get; set; }
+        [Range(0, double.MaxValue)] public double Unbounded { get; set; }
+        [Range(typeof(DateTime), "2024-01-01", "2024-12-31")] public DateTime Dated { get; set; }
+        [MaxLength] public string Long { get; set; }
         [Required] public string ReadOnly { get; }
         [Required] public string PrivateSet { get; private set; }
     }
@@ -36,11 +39,13 @@ public class ClientValidationTests(HostFixture host)
     {
         var rule = new MPValidationBuilder().Build(typeof(RulesModel));
 
-        Assert.Equal(new[] { "plain", "named", "ranged", "sized" }, rule.Rules.Keys);
+        // A date range and a MaxLength without length give the client no rule.
+        Assert.Equal(new[] { "plain", "named", "ranged", "sized", "unbounded" }, rule.Rules.Keys);
         // Required and Range speak only with their own ErrorMessage, under the Display name.
         Assert.Equal(new[] { "named", "sized" }, rule.Messages.Keys);
         Assert.Equal("Shown is needed", ((Dictionary<string, string>)rule.Messages["named"])["required"]);
-        Assert.Equal(new[] { 1m, 5m }, ((Dictionary<string, object>)rule.Rules["ranged"])["range"]);
+        Assert.Equal(new[] { 1d, 5d }, ((Dictionary<string, object>)rule.Rules["ranged"])["range"]);
+        Assert.Equal(new[] { 0d, double.MaxValue }, ((Dictionary<string, object>)rule.Rules["unbounded"])["range"]);
         // MinLength and MaxLength always send their message.
         var sized = (Dictionary<string, string>)rule.Messages["sized"];
         Assert.Contains("Sized", sized["minlength"]);

@@ -30,7 +30,7 @@ public class JsonReaderTests
 
     public static TheoryData<Type, string, object> TextReaders => new()
     {
-        { typeof(DateJsonReader), "2024-02-03 10:00", new DateTime(2024, 2, 3, 10, 0, 0) },
+        { typeof(DateJsonReader), "2024-02-03 10:00", new DateTime(2024, 2, 3) },
         { typeof(DateTimeJsonReader), "2024-02-03 04:05:06", new DateTime(2024, 2, 3, 4, 5, 6) },
         { typeof(TimeSpanJsonReader), "01:30:00", TimeSpan.FromMinutes(90) },
     };

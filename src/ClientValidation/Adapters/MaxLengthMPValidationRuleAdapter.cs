@@ -17,7 +17,9 @@ public class MaxLengthMPValidationRuleAdapter : MPValidationRuleAdapter
     {
         var attributes = propertyRules.PropertyInfo.GetCustomAttribute<MaxLengthAttribute>();
 
-        if (attributes == null)
+        // The parameterless MaxLengthAttribute has Length -1, the largest length allowed, so
+        // the client gets no maxlength rule for it.
+        if (attributes == null || attributes.Length < 0)
         {
             return;
         }

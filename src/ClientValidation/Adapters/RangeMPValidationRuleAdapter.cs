@@ -21,7 +21,9 @@ public class RangeMPValidationRuleAdapter : MPValidationRuleAdapter
         // Get the data annotation
         var attribute = propertyRules.PropertyInfo.GetCustomAttribute<RangeAttribute>();
 
-        if (attribute == null)
+        // Only a numeric range becomes a client rule; a date or other typed range has no number
+        // to compare against.
+        if (attribute == null || !(attribute.OperandType.IsPrimitive || attribute.OperandType == typeof(decimal)))
         {
             return;
         }
@@ -32,19 +34,19 @@ public class RangeMPValidationRuleAdapter : MPValidationRuleAdapter
         if (attribute.Minimum != null && attribute.Maximum != null)
         {
             // Set rules
-            propertyRules.Rules[RangeRuleName] = new[] { Convert.ToDecimal(attribute.Minimum), Convert.ToDecimal(attribute.Maximum) };
+            propertyRules.Rules[RangeRuleName] = new[] { Convert.ToDouble(attribute.Minimum), Convert.ToDouble(attribute.Maximum) };
             ruleName = RangeRuleName;
         }
         else if (attribute.Maximum != null)
         {
             // Set rules
-            propertyRules.Rules[MaxRuleName] = Convert.ToDecimal(attribute.Maximum);
+            propertyRules.Rules[MaxRuleName] = Convert.ToDouble(attribute.Maximum);
             ruleName = MaxRuleName;
         }
         else if (attribute.Minimum != null)
         {
             // Set rules
-            propertyRules.Rules[MinRuleName] = Convert.ToDecimal(attribute.Minimum);
+            propertyRules.Rules[MinRuleName] = Convert.ToDouble(attribute.Minimum);
             ruleName = MinRuleName;
         }
 

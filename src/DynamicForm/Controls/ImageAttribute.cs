@@ -1,7 +1,7 @@
 namespace Sysato.AspNetCore.MP.DynamicForm.Controls;
 
 /// <summary>
-/// Max defaults to 1, which already makes multiple true. Only Max &lt;= 0 sends multiple=false.
+/// Max defaults to 1, a single image; only Max above 1 sends multiple=true.
 /// </summary>
 public class ImageAttribute : ControlAttribute
 {
@@ -20,6 +20,6 @@ public class ImageAttribute : ControlAttribute
 
     public override object GetClientParams()
     {
-        return new { category = Category, multiple = Max > 0, max = Max, };
+        return new { category = Category, multiple = Max > 1, max = Max, };
     }
 }
