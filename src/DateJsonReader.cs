@@ -1,7 +1,7 @@
 /*
  * Reads a date member: null or blank strings give null, other strings go through DateTime.Parse
- * with the current culture, and values that are not strings pass through; a date-time is cut to
- * its date.
+ * with the current culture, and values that are not strings pass through. A DateTime, parsed or
+ * passed, is cut to its date.
  */
 using System;
 using Sysato.JsonReaders;
