@@ -9,11 +9,11 @@ namespace Sysato.AspNetCore.MP.Controllers;
 [Route("api/mp")]
 public class MpController : ControllerBase
 {
-    readonly MPValidationBuilder _impValidationBuilder;
+    readonly MPValidationBuilder _validationBuilder;
 
-    public MpController(MPValidationBuilder impValidationBuilder)
+    public MpController(MPValidationBuilder validationBuilder)
     {
-        this._impValidationBuilder = impValidationBuilder;
+        this._validationBuilder = validationBuilder;
     }
 
     /// <summary>
@@ -26,23 +26,23 @@ public class MpController : ControllerBase
         var dic = new Dictionary<string, object>();
 
         // 获取验证规则
-        var attrs = System.AppDomain.CurrentDomain.GetAssemblies()
+        var types = System.AppDomain.CurrentDomain.GetAssemblies()
             .Where(x => !x.IsDynamic)
             .SelectMany(x => x.GetExportedTypes())
             .Where(x => x.IsClass && !x.IsAbstract);
-        foreach (var attr in attrs)
+        foreach (var type in types)
         {
-            var attritute = attr.GetCustomAttribute<ClientValidationAttribute>();
-            if (attritute == null)
+            var attribute = type.GetCustomAttribute<ClientValidationAttribute>();
+            if (attribute == null)
             {
                 continue;
             }
 
-            var rule = _impValidationBuilder.Build(attr);
+            var rule = _validationBuilder.Build(type);
             if (rule != null)
             {
                 // Dictionary.Add throws if two types report the same client validation name.
-                dic.Add(attritute.GetClientValidationName(attr), rule);
+                dic.Add(attribute.GetClientValidationName(type), rule);
             }
         }
 

@@ -15,20 +15,20 @@ public class MaxLengthMPValidationRuleAdapter : MPValidationRuleAdapter
     /// </summary>
     public override void Adapt(ValidationPropertyRules propertyRules)
     {
-        var attributes = propertyRules.PropertyInfo.GetCustomAttribute<MaxLengthAttribute>();
+        var attribute = propertyRules.PropertyInfo.GetCustomAttribute<MaxLengthAttribute>();
 
         // The parameterless MaxLengthAttribute has Length -1, the largest length allowed, so
         // the client gets no maxlength rule for it.
-        if (attributes == null || attributes.Length < 0)
+        if (attribute == null || attribute.Length < 0)
         {
             return;
         }
 
         // Set rules
-        propertyRules.Rules[RuleName] = attributes.Length;
+        propertyRules.Rules[RuleName] = attribute.Length;
 
         // A message is always produced, even without a custom ErrorMessage, so the default
         // annotation text is sent.
-        propertyRules.Messages[RuleName] = attributes.FormatErrorMessage(propertyRules.DisplayName);
+        propertyRules.Messages[RuleName] = attribute.FormatErrorMessage(propertyRules.DisplayName);
     }
 }

@@ -15,17 +15,17 @@ public class MinLengthMPValidationRuleAdapter : MPValidationRuleAdapter
     /// </summary>
     public override void Adapt(ValidationPropertyRules propertyRules)
     {
-        var attributes = propertyRules.PropertyInfo.GetCustomAttribute<MinLengthAttribute>();
+        var attribute = propertyRules.PropertyInfo.GetCustomAttribute<MinLengthAttribute>();
 
-        if (attributes == null)
+        if (attribute == null)
         {
             return;
         }
 
         // Set rules
-        propertyRules.Rules[RuleName] = attributes.Length;
+        propertyRules.Rules[RuleName] = attribute.Length;
 
         // A message is always produced, including the default annotation text.
-        propertyRules.Messages[RuleName] = attributes.FormatErrorMessage(propertyRules.DisplayName);
+        propertyRules.Messages[RuleName] = attribute.FormatErrorMessage(propertyRules.DisplayName);
     }
 }
