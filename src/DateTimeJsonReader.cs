@@ -24,7 +24,7 @@ namespace Sysato.AspNetCore.MP
                 }
 
                 // An unparsable string throws FormatException rather than yielding null.
-                return DateTime.Parse((string) value);
+                return DateTime.Parse(str);
             }
 
             return value;

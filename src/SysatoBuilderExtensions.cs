@@ -8,7 +8,6 @@
 using System;
 using System.Linq;
 using Sysato.AspNetCore.FeatureProviders.DynamicControllerGeneration;
-using Sysato.AspNetCore.MP;
 using Sysato.AspNetCore.MP.ClientValidation;
 using Sysato.AspNetCore.Thematization;
 using Microsoft.AspNetCore.Mvc;
@@ -50,8 +49,8 @@ namespace Sysato.AspNetCore.MP
 
             // The wrapper holds the same IServiceCollection, so whatever configure registers lands
             // in this container.
-            var joinBuilder = new SysatoMpBuilder(builder.Services);
-            configure?.Invoke(joinBuilder);
+            var mpBuilder = new SysatoMpBuilder(builder.Services);
+            configure?.Invoke(mpBuilder);
 
             //customize ModelValidation Response, change ModelValidation Mechanism
             builder.Services.PostConfigure<ApiBehaviorOptions>(api =>

@@ -16,8 +16,7 @@ public static class DynamicFormBuilder
     /// </summary>
     public static List<DynamicFormData> CreateAll()
     {
-        var formList = _types.Select(Create).ToList();
-        return formList;
+        return _types.Select(Create).ToList();
     }
 
     public static DynamicFormData Create<T>()

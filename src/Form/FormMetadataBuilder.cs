@@ -93,8 +93,8 @@ namespace Sysato.AspNetCore.MP.Form
                                     // Range bounds are read through ToString and DateTime.Parse,
                                     // so they must be parsable date text; a missing bound falls
                                     // back to the default.
-                                    min = DateTime.Parse((rangeAttr.Minimum?.ToString() ?? DateTime.Today.ToString("yyyy-MM-dd")));
-                                    max = DateTime.Parse((rangeAttr.Maximum?.ToString() ?? DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")));
+                                    min = DateTime.Parse(rangeAttr.Minimum?.ToString() ?? DateTime.Today.ToString("yyyy-MM-dd"));
+                                    max = DateTime.Parse(rangeAttr.Maximum?.ToString() ?? DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"));
                                 }
 
                                 f.DatePicker(min, max);
@@ -107,8 +107,8 @@ namespace Sysato.AspNetCore.MP.Form
                                     max = DateTime.Today.AddYears(1);
                                 if (rangeAttr != null)
                                 {
-                                    min = DateTime.Parse((rangeAttr.Minimum?.ToString() ?? DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss")));
-                                    max = DateTime.Parse((rangeAttr.Maximum?.ToString() ?? DateTime.Today.AddYears(1).ToString("yyyy-MM-dd HH:mm:ss")));
+                                    min = DateTime.Parse(rangeAttr.Minimum?.ToString() ?? DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"));
+                                    max = DateTime.Parse(rangeAttr.Maximum?.ToString() ?? DateTime.Today.AddYears(1).ToString("yyyy-MM-dd HH:mm:ss"));
                                 }
 
                                 f.DateTimePicker(min, max);
